@@ -90,7 +90,6 @@ namespace UnityEngine
         public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
         public override string ToString() => $"({x}, {y})";
         public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 v, float f) => new(v.x * f, v.y * f);
         public static Vector2 operator *(float f, Vector2 v) => v * f;
         public static Vector2 operator /(Vector2 v, float f) => new(v.x / f, v.y / f);
@@ -283,14 +282,14 @@ namespace UnityEngine
         private static void Step(Rigidbody2D body)
         {
             body.linearVelocity += Physics2D.gravity * body.gravityScale * FixedStep;
-            body.linearVelocityX = Move(body, Vector2.right, body.linearVelocityX);
-            body.linearVelocityY = Move(body, Vector2.up, body.linearVelocityY);
+            var collider = body.GetComponent<Collider2D>();
+            body.linearVelocityX = Move(body, collider, Vector2.right, body.linearVelocityX);
+            body.linearVelocityY = Move(body, collider, Vector2.up, body.linearVelocityY);
         }
 
         /// <summary>Moves the body along an axis for one step; the speed is lost when it strikes.</summary>
-        private static float Move(Rigidbody2D body, Vector2 axis, float speed)
+        private static float Move(Rigidbody2D body, Collider2D collider, Vector2 axis, float speed)
         {
-            var collider = body.GetComponent<Collider2D>();
             var direction = axis * Math.Sign(speed);
             float distance = Math.Abs(speed) * FixedStep;
             var hit = collider ? Physics2D.Cast(collider.bounds.center, collider.bounds.size, direction, distance, ~0, false, collider) : default;
