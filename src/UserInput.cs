@@ -36,7 +36,7 @@ namespace Assets.Scripts {
         }
         private void OnEnable()
         {
-            
+            Controls.Enable();
         }
 
         private void OnDisable()

@@ -53,6 +53,19 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool awoken;
+        private bool isEnabled = true;
+
+        /// <summary>A woken behaviour gets OnEnable or OnDisable when this changes; a disabled one gets no Update.</summary>
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (value == isEnabled) return;
+                isEnabled = value;
+                if (awoken) Send(value ? "OnEnable" : "OnDisable");
+            }
+        }
 
         internal void Send(string message) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -219,9 +232,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The engine's own frame loop, which no Unity member names. Each Frame calls Awake on the
-    /// behaviours not yet awoken in the order they were made, runs the physics steps that the time
-    /// owes, calls Update, steps the coroutines and carries out pending Destroys.
+    /// The engine's own frame loop, which no Unity member names. Each Frame calls Awake, then OnEnable,
+    /// on the behaviours not yet awoken in the order they were made, runs the physics steps that the
+    /// time owes, calls Update on the enabled ones, steps the coroutines and carries out pending Destroys.
     /// </summary>
     public static class EngineLoop
     {
@@ -239,11 +252,12 @@ namespace UnityEngine
                 {
                     behaviour.awoken = true;
                     behaviour.Send("Awake");
+                    if (behaviour.enabled) behaviour.Send("OnEnable");
                 }
             for (time += Time.deltaTime; physicsTime + FixedStep <= time + 1e-9; physicsTime += FixedStep)
                 foreach (var body in components.OfType<Rigidbody2D>().ToList())
                     Step(body);
-            foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (var behaviour in components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList())
                 behaviour.Send("Update");
             foreach (var coroutine in coroutines.Where(c => c.frame < frame).ToList())
                 if (!coroutine.owner || !coroutine.routine.MoveNext())
@@ -271,7 +285,7 @@ namespace UnityEngine
             foreach (var component in doomed)
                 if (components.Remove(component))
                 {
-                    if (component is MonoBehaviour { awoken: true } behaviour)
+                    if (component is MonoBehaviour { awoken: true, enabled: true } behaviour)
                         behaviour.Send("OnDisable");
                     component.destroyed = true;
                 }

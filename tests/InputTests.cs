@@ -23,6 +23,14 @@ namespace Tests
             scene.Hold(1);
             Assert.Equal(Vector2.zero, scene.Input.moveInput);
 
+            scene.Input.enabled = false;
+            scene.Hold(1, D);
+            Assert.Equal(Vector2.zero, scene.Input.moveInput);
+            scene.Input.enabled = true;
+            scene.Hold(1, D);
+            Assert.Equal(new Vector2(1f, 0f), scene.Input.moveInput);
+            scene.Hold(1);
+
             Object.Destroy(scene.Input.gameObject);
             scene.Hold(1);
             scene.Hold(1, D);

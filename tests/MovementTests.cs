@@ -124,6 +124,11 @@ namespace Tests
         [Fact]
         public void DashesAlongTheInputOrTheFacingAndAwayFromAWall()
         {
+            var unturned = new Scene();
+            unturned.Hold(1);
+            unturned.Hold(1, LeftShift);
+            Assert.Equal(-15f, unturned.Body.linearVelocityX);
+
             var diagonal = new Scene();
             diagonal.Hold(5, D);
             diagonal.Hold(1, D, W, LeftShift);

@@ -28,10 +28,10 @@ namespace Assets.Scripts.Player
             }
         }
         /// <summary>
-        /// Stays 0 until IsFacingRight is first assigned, so anything multiplied by it has no
-        /// direction before the first turn.
+        /// Starts at -1 to match isFacingRight, so anything multiplied by it points left before
+        /// the first turn.
         /// </summary>
-        public int FacingRightInt { get; private set; }
+        public int FacingRightInt { get; private set; } = -1;
         
         private Vector2 FloatDetectionVector => Vector2.up * pms.floatAirDistance;
         /// <summary>
@@ -152,11 +152,11 @@ namespace Assets.Scripts.Player
 
         private void Dash()
         {
-            //if can't dash or dodge or haven't waited for dash cooldown or already dashed or still dashing: return
-            if ((!pms.canDash && !pms.canDodge) || dashCooldownTimer > 0f || didDashOrDodge || dashOrDodgeInProgressTimer > 0f)
+            //unless still dashing: if can't dash or dodge or haven't waited for dash cooldown or already dashed: return
+            if (dashOrDodgeInProgressTimer <= 0f && ((!pms.canDash && !pms.canDodge) || dashCooldownTimer > 0f || didDashOrDodge))
                 return;
 
-            if (userInput.Controls.Player.Dash.WasPressedThisFrame())
+            if (dashOrDodgeInProgressTimer <= 0f && userInput.Controls.Player.Dash.WasPressedThisFrame())
             {
                 // Dash time and cooldown start together, so with both at 0.5 a new dash can start
                 // the moment the old one ends. didDashOrDodge also blocks it until the player
@@ -173,11 +173,10 @@ namespace Assets.Scripts.Player
                         Turn();
                     
                     //dash and flip if on wall (when moving opposite to player)
-                    if (userInput.moveInput != Vector2.zero)
+                    if (pms.canDashInEightDirections ? userInput.moveInput != Vector2.zero : userInput.moveInput.x != 0f)
                     {
                         // With eight directions off only the horizontal part is kept; a pure up or
-                        // down input then gives a zero dash vector and the player hangs in place
-                        // for the dash time.
+                        // down input then counts as none and the dash follows the facing.
                         dashDirection = pms.canDashInEightDirections ? userInput.moveInput.normalized : new Vector2(userInput.moveInput.x, 0);
                     }
                     else
