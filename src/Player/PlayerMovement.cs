@@ -449,9 +449,9 @@ namespace Assets.Scripts.Player
             // The state only changes when the upper point is submerged or the lower one surfaces,
             // which keeps the bob moving between the two.
             floatTopHit = Physics2D.Raycast(FloatDetectionCenter + FloatDetectionVector/2,
-                Vector2.up, Mathf.Epsilon, (int)pms.waterLayer);
+                Vector2.up, Mathf.Epsilon, pms.waterLayer);
             floatBottomHit = Physics2D.Raycast(FloatDetectionCenter,
-                Vector2.down, Mathf.Epsilon, (int)pms.waterLayer);
+                Vector2.down, Mathf.Epsilon, pms.waterLayer);
 
             if (floatTopHit.collider)
                 floatingUpwards = true;
@@ -478,7 +478,7 @@ namespace Assets.Scripts.Player
                 return;
             }
             
-            groundHit = Physics2D.BoxCast(collider.bounds.center, collider.bounds.size, 0f, Vector2.down, pms.groundJumpDistance, (int)pms.groundLayer);
+            groundHit = Physics2D.BoxCast(collider.bounds.center, collider.bounds.size, 0f, Vector2.down, pms.groundJumpDistance, pms.groundLayer);
             isGrounded = groundHit.collider;
             if (isGrounded)
             {
@@ -496,7 +496,7 @@ namespace Assets.Scripts.Player
             }
             
             wallHit = Physics2D.BoxCast(collider.bounds.center, collider.bounds.size, 0,
-                Vector2.right * FacingRightInt, pms.wallHoldDistance, (int)pms.groundLayer);
+                Vector2.right * FacingRightInt, pms.wallHoldDistance, pms.groundLayer);
             
             // A wall latches only when moving into it; once latched it holds until the cast
             // misses.
@@ -512,9 +512,9 @@ namespace Assets.Scripts.Player
 
         private void CheckWater()
         {
-            waterHitBottom = Physics2D.Raycast(FloatDetectionCenter, Vector2.down, pms.floatAirDistance, (int)pms.waterLayer);
+            waterHitBottom = Physics2D.Raycast(FloatDetectionCenter, Vector2.down, pms.floatAirDistance, pms.waterLayer);
             waterSurfaceHitTop = Physics2D.Raycast(FloatDetectionCenter + FloatDetectionVector, Vector2.up,
-                Mathf.Epsilon, (int)pms.waterLayer);
+                Mathf.Epsilon, pms.waterLayer);
 
             if (waterHitBottom)
             {
